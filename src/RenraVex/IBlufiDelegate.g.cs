@@ -1,0 +1,9 @@
+using System;
+using Foundation;
+using ObjCRuntime;
+namespace RenraVex
+{
+	[Protocol (Name = "BlufiDelegate", WrapperType = typeof (BlufiDelegateWrapper))]
+	public interface IBlufiDelegate : INativeObject {
+	}
+}
