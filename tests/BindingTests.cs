@@ -144,4 +144,21 @@ public class BindingTests {
 		Assert.Equal (new [] { "security WriteFailed", "status WriteFailed", "posted WriteFailed", "prepared Success FF01 FF02" }, recorder.Calls);
 		Assert.Equal (new [] { "connected", "disconnected", "connected", "disconnected" }, events.Seen);
 	}
+
+	[Fact]
+	public void ScanReportsDevicesUntilStopped ()
+	{
+		var found = new List<(string, int, string)> ();
+		var scanner = RalnoLio.Share ();
+		Assert.Same (scanner, RalnoLio.Share ());
+		FBYBleDeviceBackBlock callback = p => found.Add ((p.Name, p.Rssi, p.Uuid.AsString ()));
+		scanner.StartScan (callback);
+		var late = new EspDevice ("late", -65, 1, 0);
+		Assert.Same (callback, scanner.BleScanSuccessBlock);
+		scanner.StopScan ();
+		new EspDevice ("after", -30, 1, 0);
+		Assert.Contains ((name, -40, device.Identifier), found);
+		Assert.Contains (("late", -65, late.Identifier), found);
+		Assert.DoesNotContain (found, f => f.Item1 == "after");
+	}
 }
