@@ -78,8 +78,9 @@ public class BindingTests {
 		var updates = new Updates ();
 		Connected ().PeripheralDelegate = updates;
 		client.NegotiateSecurity ();
+		client.NegotiateSecurity ();
 		client.PostCustomData (NSData.FromArray (Encoding.UTF8.GetBytes ("hello")));
-		Assert.Equal (new [] { "raw Data 0", "security Success", "posted Success", "raw Data 19", "custom hello" }, recorder.Calls);
+		Assert.Equal (new [] { "raw Data 0", "security Success", "raw Data 0", "security Success", "posted Success", "raw Data 19", "custom hello" }, recorder.Calls);
 		Assert.Equal (0x07, updates.Packets.Last () [1] & 0x07);
 	}
 

@@ -42,8 +42,8 @@ namespace BlufiDevice {
 			switch (frame.Type) {
 			case Blufi.Neg:
 				using (var ecdh = ECDiffieHellman.Create ()) {
-					framer.Agree (ecdh, data);
 					Send (Blufi.Neg, ecdh.ExportSubjectPublicKeyInfo ());
+					framer.Agree (ecdh, data);
 				}
 				break;
 			case Blufi.SetSecurityMode:
