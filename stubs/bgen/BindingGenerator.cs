@@ -84,8 +84,9 @@ public class BindingGenerator : IIncrementalGenerator {
 			var wrap = Attribute (member, "Wrap");
 			var export = Attribute (member, "Export");
 			var selector = Argument (export ?? wrap);
-			var receiver = Attribute (member, "Static") != null ? "class_ptr" : "Handle";
-			var modifiers = Attribute (member, "Static") != null ? "public static" : "public virtual";
+			bool isStatic = Attribute (member, "Static") != null;
+			var receiver = isStatic ? "class_ptr" : "Handle";
+			var modifiers = isStatic ? "public static" : "public virtual";
 			if (member is PropertyDeclarationSyntax property) {
 				var type = property.Type.ToString ();
 				bool settable = property.AccessorList.Accessors.Any (a => a.Keyword.Text == "set");

@@ -38,7 +38,6 @@ namespace Foundation {
 	public class NSString : NSObject {
 		readonly string value;
 		public NSString (string value) { this.value = value; }
-		public override string ToString () => value;
 		public static string FromHandle (IntPtr handle) => Runtime.GetNSObject<NSString> (handle)?.value;
 		public static IntPtr CreateNative (string value) => value == null ? IntPtr.Zero : new NSString (value).Handle;
 		public static void ReleaseNative (IntPtr handle) { if (handle != IntPtr.Zero) GCHandle.FromIntPtr (handle).Free (); }
