@@ -20,7 +20,7 @@ namespace RalnoLio
 
         // @optional -(void)blufi:(BlufiClient * _Nonnull)client didNegotiateSecurity:(enum BlufiStatusCode)status;
         [Export("blufi:didNegotiateSecurity:")]
-        void Blufi(BlufiClient client, BlufiStatusCode status);
+        void Blufi_DidNegotiateSecurity(BlufiClient client, BlufiStatusCode status);
 
         // @optional -(void)blufi:(BlufiClient * _Nonnull)client didReceiveError:(NSInteger)errCode;
         [Export("blufi:didReceiveError:")]
