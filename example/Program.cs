@@ -1,4 +1,4 @@
-// Runs every job of the binding against two device stand-ins on the in-process air, printing each callback as it arrives.
+// Runs every call of the binding against two device stand-ins on the in-process air, printing each callback as it arrives.
 using System.Text;
 using BlufiDevice;
 using CoreBluetooth;

@@ -78,8 +78,7 @@ namespace RalnoLio
         /// </summary>
         BLEStateDisable = 104,
         /// <summary>
-        /// Exception is the highest value defined, and the shown code gives no meaning to values
-        /// above 105.
+        /// Exception is the highest value defined.
         /// </summary>
         Exception = 105
     }
