@@ -11,7 +11,7 @@ using Microsoft.CodeAnalysis.CSharp.Syntax;
 
 [Generator]
 public class BindingGenerator : IIncrementalGenerator {
-	static readonly HashSet<string> numbers = new HashSet<string> { "bool", "byte", "sbyte", "int", "uint", "nint", "IntPtr" };
+	static readonly HashSet<string> numbers = new HashSet<string> { "bool", "byte", "int", "nint", "IntPtr" };
 
 	public void Initialize (IncrementalGeneratorInitializationContext context)
 	{
